@@ -86,8 +86,7 @@ public class GameScript : MonoBehaviour {
 				AIlevel = 6;
 			}
 		}
-		
-		if (gameState == "STORY") {
+		else if (gameState == "STORY") {
 			
 			Color temp = GUI.color;
 			GUI.color = new Color(0,0,0,0.8f);
@@ -106,8 +105,7 @@ public class GameScript : MonoBehaviour {
 				gameState = "MAINMENU";
 			}
 		}
-		
-		if (gameState == "playerTurn") {
+		else if (gameState == "playerTurn") {
 			if (GUILayout.Button("Roll")) {
 				// The integer overload excludes the upper bound, so rolls run 1 to 6.
 				dice = Random.Range(1,7);
@@ -119,13 +117,13 @@ public class GameScript : MonoBehaviour {
 				
 			}
 		}
-		if (gameState == "playerRollDisplay") {
+		else if (gameState == "playerRollDisplay") {
 			GUILayout.Label("You rolled a "+dice);
 			if (GUILayout.Button("Move")) {
 				gameState = "playerMoving";
 			}
 		}
-		if (gameState == "playerMoving") {
+		else if (gameState == "playerMoving") {
 			GUILayout.Label("moving...");
 			
 		}
@@ -145,7 +143,7 @@ public class GameScript : MonoBehaviour {
 				gameState = "computerMoving";
 			}
 		}
-		if (gameState == "computerMoving") {
+		else if (gameState == "computerMoving") {
 			GUILayout.Label("moving...");
 			print("compmove");
 		}

@@ -64,7 +64,8 @@ public class GameTests {
 	[Fact]
 	public void StoryAndBack() {
 		GameScript game = Program.Load();
-		string screen = Program.Draw(game, "Story");
+		Assert.DoesNotContain("[Back]", Program.Draw(game, "Story"));
+		string screen = Program.Draw(game, null);
 		Assert.Contains("satisfy your girl! you must make it back first!\n\n[Back]", screen);
 		Program.Draw(game, "Back");
 		screen = Program.Draw(game, null);
@@ -78,7 +79,8 @@ public class GameTests {
 		Program.Draw(game, "Set AI Level 1");
 		Finish(game);
 		Program.Draw(game, "Continue");
-		Assert.Contains("[Roll]", Program.Draw(game, "New Game"));
+		Assert.DoesNotContain("[Roll]", Program.Draw(game, "New Game"));
+		Assert.Contains("[Roll]", Program.Draw(game, null));
 		Assert.Equal(0, Field(game, "playerTile"));
 		Assert.Equal(0, Field(game, "computerTile"));
 	}
@@ -87,10 +89,13 @@ public class GameTests {
 	public void PlayerRollsAndMovesTileByTile() {
 		GameScript game = Program.Load();
 		Program.Draw(game, "New Game");
-		string screen = Program.Draw(game, "Roll");
+		// A click pass draws the controls of the pass before it, as the engine's layout pass measured them.
+		Assert.Equal("[Roll]", Program.Draw(game, "Roll"));
+		string screen = Program.Draw(game, null);
 		int dice = screen[screen.IndexOf("You rolled a ")+13]-'0';
 		Assert.InRange(dice, 1, 6);
-		Assert.Contains("moving...", Program.Draw(game, "Move"));
+		Assert.Equal(screen, Program.Draw(game, "Move"));
+		Assert.Contains("moving...", Program.Draw(game, null));
 		int tile = 0, last = -41;
 		for (int a=0; a<300; a++) {
 			Steps(game, 1);
@@ -110,11 +115,13 @@ public class GameTests {
 		Program.Draw(game, "Set AI Level 2");
 		Program.Draw(game, "New Game");
 		Program.Draw(game, "Roll");
-		Assert.Contains("Computer rolled a 2\n[Move]", Play(game, "Move"));
+		string screen = Play(game, "Move");
+		Assert.Contains("Computer rolled a 2\n[Move]", screen);
+		Assert.Equal(screen, Program.Draw(game, "Move"));
 		TextWriter err = Console.Error;
 		StringWriter log = new StringWriter();
 		Console.SetError(log);
-		Assert.Contains("[Roll]", Play(game, "Move"));
+		Assert.Contains("[Roll]", Play(game, null));
 		Console.SetError(err);
 		Assert.Contains("compmove", log.ToString());
 		Assert.Equal(2, Field(game, "computerTile"));
